@@ -1,0 +1,74 @@
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Script for controlling the player's movement.
+/// </summary>
+public class PlayerMovement : MonoBehaviour
+{
+    public bool paused;
+    public Player player;
+
+    private float playerSpeed = 15f;
+
+    private void FixedUpdate()
+    {
+        if (!this.paused)
+        {
+            // Clamping to length 1 keeps diagonal input from being faster: (1, 0, 1) has length
+            // 1.41 and becomes length 1.
+            Vector3 vector = Vector3.ClampMagnitude(new Vector3(this.GetCustomAxis("H"), 0f, this.GetCustomAxis("V")), 1f);
+            // Translate moves in the object's local space, so forward follows the way the player
+            // faces. At speed 15 an axis value of 1 over a 0.02 s step moves 0.3 units.
+            this.gameObject.transform.Translate(vector * Time.smoothDeltaTime * this.playerSpeed);
+        }
+    }
+
+    private float GetCustomAxis(string i)
+    {
+        float num = 0f;
+        // Any name other than "H" or "V" gives 0.
+        switch (i)
+        {
+            case "H":
+                // Each action can hold several keys, and any one of them counts. Holding both
+                // opposite directions cancels to 0.
+                if (this.player.playerPreferences.left.Any(f => Input.GetKey(f)))
+                {
+                    num -= 1f;
+                }
+                if (this.player.playerPreferences.right.Any(j => Input.GetKey(j)))
+                {
+                    num += 1f;
+                }
+                if (Mathf.Abs(num) > 0.001f)
+                {
+                    // This gives at most 10 × delta time toward ±1. For example, a 0.02 s step
+                    // gives 0.2.
+                    return Mathf.MoveTowards(0f, num, 10f * Time.smoothDeltaTime);
+                }
+
+                return 0f;
+
+            case "V":
+
+                if (this.player.playerPreferences.backward.Any(p => Input.GetKey(p)))
+                {
+                    num -= 1f;
+                }
+                if (this.player.playerPreferences.forward.Any(s => Input.GetKey(s)))
+                {
+                    num += 1f;
+                }
+                if (Mathf.Abs(num) > 0.001f)
+                {
+                    return Mathf.MoveTowards(0f, num, 10f * Time.deltaTime);
+                }
+
+                return 0f;
+
+            default:
+                return num;
+        }
+    }
+}
