@@ -28,6 +28,8 @@ public class BootVTTUI : MonoBehaviour
     public TMP_Dropdown newGridSkybox;
 
     public Player player;
+    public UnityEngine.UI.Button recentGridButton;
+    public Transform recentGrids;
 
     // Start is called before the first frame update
     void Start()
@@ -68,13 +70,21 @@ public class BootVTTUI : MonoBehaviour
 
         // Lists grid files from the default folder plus every extra folder in the preferences; a
         // missing folder makes GetFiles throw, which ends Start before the example name is set.
-        var info = new DirectoryInfo(Application.persistentDataPath + "\\grids\\");
+        var info = new DirectoryInfo(Application.persistentDataPath + "/grids/");
         var files = info.GetFiles().ToList();
          for (int i = 0; i < player.playerPreferences.paths.Count; i++)
         {
             files.AddRange(new DirectoryInfo(player.playerPreferences.paths[i]).GetFiles().ToList());
         }
         var filesOrderedByDate = files.OrderBy(f => f.LastWriteTime);
+        // One button per grid file, named with its full path for LoadRecentGrid.
+        foreach (var file in filesOrderedByDate)
+        {
+            Button button = Instantiate(recentGridButton, recentGrids);
+            button.name = file.FullName;
+            button.GetComponentInChildren<TMP_Text>().text = Path.GetFileNameWithoutExtension(file.Name);
+            button.onClick.AddListener(() => LoadRecentGrid(button));
+        }
         // The Random.Range int overload excludes its upper bound, so any index into
         // ExampleGridNames can come up; an empty list throws.
         newGridExampleName.text = ExampleGridNames[Random.Range(0, ExampleGridNames.Count)].GetLocalizedString();

@@ -35,3 +35,25 @@ public static class TriMetrics
         new Vector2(-innerRadius, -outerRadius/2)
     };
 }
+
+/// <summary>
+/// Pointed-top hexagon: the inner radius is 0.5, and the outer radius 0.57735027 is 0.5·2/√3, the
+/// distance from the centre to a corner.
+/// </summary>
+public static class HexMetrics
+{
+    public const float outerRadius = 0.57735027f;
+    public const float innerRadius = 0.5f;
+
+    /// <summary>
+    /// Corners go clockwise as seen from above, starting at the top.
+    /// </summary>
+    public static Vector2[] corners = {
+        new Vector2(0f, outerRadius),
+        new Vector2(innerRadius, outerRadius/2),
+        new Vector2(innerRadius, -outerRadius/2),
+        new Vector2(0f, -outerRadius),
+        new Vector2(-innerRadius, -outerRadius/2),
+        new Vector2(-innerRadius, outerRadius/2)
+    };
+}

@@ -48,7 +48,7 @@ public class LoadHeroForgeFromFile : MonoBehaviour
     private Transform CreateModelFromAssetBundle(string modelFileName)
     {
         // The field is overwritten for each file and the bundles are never unloaded.
-        assetBundle = AssetBundle.LoadFromFile(Application.persistentDataPath + "\\models\\" + modelFileName + ".unity3d");
+        assetBundle = AssetBundle.LoadFromFile(Application.persistentDataPath + "/models/" + modelFileName + ".unity3d");
 
         if (assetBundle == null)
         {

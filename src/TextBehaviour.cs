@@ -3,8 +3,7 @@ using UnityEngine.EventSystems;
 using TMPro;
 
 /// <summary>
-/// Same styling as ButtonTextBehaviour, but reads textBorder for both the face colour and the
-/// outline colour, so the face and the outline come out the same colour.
+/// Same styling as ButtonTextBehaviour: the face uses textColour and the outline uses textBorder.
 /// </summary>
 public class TextBehaviour : MonoBehaviour
 {
@@ -15,7 +14,7 @@ public class TextBehaviour : MonoBehaviour
     {
         defaultImage = player.designCatalog.square;
         gameObject.GetComponent<TMP_Text>().fontMaterial.SetTexture(ShaderUtilities.ID_FaceTex, defaultImage.texture);
-        gameObject.GetComponent<TMP_Text>().fontMaterial.SetColor(ShaderUtilities.ID_FaceColor, player.playerPreferences.textBorder);
+        gameObject.GetComponent<TMP_Text>().fontMaterial.SetColor(ShaderUtilities.ID_FaceColor, player.playerPreferences.textColour);
         if (player.playerPreferences.textBorderSize != -1)
         {
             gameObject.GetComponent<TMP_Text>().outlineWidth = player.playerPreferences.textBorderSize;
