@@ -22,8 +22,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public bool isPlaying { get; private set; }
 
         public void Play() => this.isPlaying = true;
@@ -46,11 +44,7 @@ namespace UnityEngine
             return propertyNames.IndexOf(name);
         }
 
-        public Texture mainTexture
-        {
-            get => this.GetTexture("_MainTex");
-            set => this.SetTexture("_MainTex", value);
-        }
+        public Texture mainTexture => this.GetTexture("_MainTex");
 
         public void SetTexture(int nameID, Texture value) => this.properties[nameID] = value;
         public void SetTexture(string name, Texture value) => this.SetTexture(PropertyToID(name), value);
