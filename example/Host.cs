@@ -55,10 +55,11 @@ public static class Host
                 case "hover":
                 case "leave":
                 case "set":
-                    GameObject target = Find(words[0] == "set" ? words[1] : rest);
+                    string name = words[0] == "set" ? words[1] : rest;
+                    GameObject target = Find(name);
                     if (target == null)
                     {
-                        Console.WriteLine("no active object named " + (words[0] == "set" ? words[1] : rest));
+                        Console.WriteLine("no active object named " + name);
                         return;
                     }
                     if (words[0] == "set")
