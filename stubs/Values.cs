@@ -167,9 +167,9 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>
-        /// The folder in PERSISTENT_DATA_PATH, else one in the user's home.
+        /// The folder in PERSISTENT_DATA_PATH, else one in the user's home; made, as Unity does.
         /// </summary>
-        public static string persistentDataPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "unity3d", "vtt");
+        public static string persistentDataPath = Directory.CreateDirectory(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "unity3d", "vtt")).FullName;
 
         /// <summary>
         /// Set by Quit; the host part sees it and ends.
