@@ -61,7 +61,7 @@ public class HexMesh : MonoBehaviour {
                 vertices[i, 1] = corner + new Vector3(Mathf.Sin(i * Mathf.PI / 3) * 0.5f * topWidth, height, Mathf.Cos(i * Mathf.PI / 3) * 0.5f * topWidth);
                 vertices[i, 2] = corner + new Vector3(Mathf.Sin(i * Mathf.PI / 3) * 0.5f * bottomWidth, 0, Mathf.Cos(i * Mathf.PI / 3) * 0.5f * bottomWidth);
                 vertices[i, 3] = corner + new Vector3(Mathf.Sin(i * Mathf.PI / 3) * 0.5f * topWidth, -height, Mathf.Cos(i * Mathf.PI / 3) * 0.5f * topWidth);
-                vertices[i, 4] = corner + new Vector3(Mathf.Sin(i * Mathf.PI / 3) * -0.5f * bottomWidth, -height, Mathf.Cos(i * Mathf.PI / 3) * -0.5f * topWidth);
+                vertices[i, 4] = corner + new Vector3(Mathf.Sin(i * Mathf.PI / 3) * -0.5f * topWidth, -height, Mathf.Cos(i * Mathf.PI / 3) * -0.5f * topWidth);
                 vertices[i, 5] = corner + new Vector3(Mathf.Sin(i * Mathf.PI / 3) * -0.5f * bottomWidth, 0, Mathf.Cos(i * Mathf.PI / 3) * -0.5f * bottomWidth);
             }
             // Joins each ring to the next with a quad, including the wrap from corner 5 back to
@@ -106,12 +106,12 @@ public class HexMesh : MonoBehaviour {
                 float sidePos = bottomWidth / 1.1547005f;
                 // The wall runs from the lowest to the highest of this cell's height and its
                 // neighbours' heights.
-                Vector3 corner = new Vector3(HexMetrics.corners[0].x + center.x, heights.Min(), HexMetrics.corners[0].y + center.z);
+                Vector3 corner = new Vector3(center.x, heights.Min(), center.z);
                 for (int i = 0; i < 6; i++)
                 {
                     vertices[0, i] = corner + sidePos * new Vector3(HexMetrics.corners[i].x, 0,HexMetrics.corners[i].y);
                 }
-                corner = new Vector3(HexMetrics.corners[0].x + center.x, heights.Max(), HexMetrics.corners[0].y + center.z);
+                corner = new Vector3(center.x, heights.Max(), center.z);
                 for (int i = 0; i < 6; i++)
                 {
                     vertices[1, i] = corner + sidePos * new Vector3(HexMetrics.corners[i].x, 0, HexMetrics.corners[i].y);
@@ -126,6 +126,9 @@ public class HexMesh : MonoBehaviour {
                     AddTriangle(vertices[1, i], vertices[1, i + 1], vertices[0, i + 1]);
                     AddTriangle(vertices[1, i], vertices[0, i + 1], vertices[0, i]);
                 }
+                AddTriangle(vertices[0, 5], vertices[0, 0], vertices[1, 0]);
+                AddTriangle(vertices[0, 5], vertices[1, 0], vertices[1, 5]);
+
                 AddTriangle(vertices[1, 5], vertices[1, 0], vertices[0, 0]);
                 AddTriangle(vertices[1, 5], vertices[0, 0], vertices[0, 5]);
             }

@@ -35,9 +35,9 @@ public class LoadHeroForgeFromFile : MonoBehaviour
         }
 
         Renderer modelRenderer = transformedModel.GetComponentInChildren<Renderer>();
-        // Assigning .material then reading it back gives this renderer's own material instance.
-        modelRenderer.material = heroforgeMaterial;
+        // The model's own textures are read before its material is replaced by heroforgeMaterial.
         SetNewMaterialTextures(GetTextures(modelRenderer.material));
+        modelRenderer.material = heroforgeMaterial;
         SetLocalScale(transformedModel, new Vector3(0.04f, 0.04f, 0.04f));
         transformedModel.position = new Vector3(0f, 0.108f, 0f);
         

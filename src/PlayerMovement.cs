@@ -10,6 +10,8 @@ public class PlayerMovement : MonoBehaviour
     public Player player;
 
     private float playerSpeed = 15f;
+    private float horizontal;
+    private float vertical;
 
     private void FixedUpdate()
     {
@@ -20,7 +22,7 @@ public class PlayerMovement : MonoBehaviour
             Vector3 vector = Vector3.ClampMagnitude(new Vector3(this.GetCustomAxis("H"), 0f, this.GetCustomAxis("V")), 1f);
             // Translate moves in the object's local space, so forward follows the way the player
             // faces. At speed 15 an axis value of 1 over a 0.02 s step moves 0.3 units.
-            this.gameObject.transform.Translate(vector * Time.smoothDeltaTime * this.playerSpeed);
+            this.gameObject.transform.Translate(vector * Time.deltaTime * this.playerSpeed);
         }
     }
 
@@ -43,12 +45,12 @@ public class PlayerMovement : MonoBehaviour
                 }
                 if (Mathf.Abs(num) > 0.001f)
                 {
-                    // This gives at most 10 × delta time toward ±1. For example, a 0.02 s step
-                    // gives 0.2.
-                    return Mathf.MoveTowards(0f, num, 10f * Time.smoothDeltaTime);
+                    // Each step moves the axis 10 × delta time toward ±1. For example, 0.02 s
+                    // steps give 0.2, 0.4 and so on, reaching ±1 on the fifth step.
+                    return this.horizontal = Mathf.MoveTowards(this.horizontal, num, 10f * Time.deltaTime);
                 }
 
-                return 0f;
+                return this.horizontal = 0f;
 
             case "V":
 
@@ -62,10 +64,10 @@ public class PlayerMovement : MonoBehaviour
                 }
                 if (Mathf.Abs(num) > 0.001f)
                 {
-                    return Mathf.MoveTowards(0f, num, 10f * Time.deltaTime);
+                    return this.vertical = Mathf.MoveTowards(this.vertical, num, 10f * Time.deltaTime);
                 }
 
-                return 0f;
+                return this.vertical = 0f;
 
             default:
                 return num;

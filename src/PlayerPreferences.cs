@@ -117,19 +117,19 @@ public class PlayerPreferences
         // hold.
         this.language = "en";
 
-        this.titleColour = new Color(255, 255, 255, 255);
-        this.titleBorder = new Color(0, 0, 0, 255);
+        this.titleColour = new Color(1, 1, 1, 1);
+        this.titleBorder = new Color(0, 0, 0, 1);
         this.titleBorderSize = 0f;
-        this.textColour = new Color(255, 255, 255, 255);
-        this.textBorder = new Color(0, 0, 0, 255);
+        this.textColour = new Color(1, 1, 1, 1);
+        this.textBorder = new Color(0, 0, 0, 1);
         this.textBorderSize = 0f;
-        this.buttonNotHoverColour = new Color(255, 255, 255, 255);
-        this.buttonHoverColour = new Color(255, 255, 255, 255);
-        this.buttonTextColour = new Color(255, 255, 255, 255);
-        this.buttonTextBorder = new Color(0, 0, 0, 255);
+        this.buttonNotHoverColour = new Color(1, 1, 1, 1);
+        this.buttonHoverColour = new Color(1, 1, 1, 1);
+        this.buttonTextColour = new Color(1, 1, 1, 1);
+        this.buttonTextBorder = new Color(0, 0, 0, 1);
         this.buttonTextBorderSize = 0f;
 
-        this.iconColour = new Color(255, 255, 255, 255);
+        this.iconColour = new Color(1, 1, 1, 1);
 
         this.cellBorderHeight = 0.05f;
         this.cellBorderTopWidth = 0.05f;

@@ -86,13 +86,15 @@ namespace UnityEngine
         public static AssetBundle LoadFromFile(string path) => File.Exists(path) ? new AssetBundle { name = Path.GetFileNameWithoutExtension(path) } : null;
 
         /// <summary>
-        /// A blank placeholder model of that name, an asset outside the scene.
+        /// A blank placeholder model of that name, with a blank main texture, an asset outside the
+        /// scene.
         /// </summary>
         public T LoadAsset<T>(string name) where T : Object
         {
             var model = new GameObject(name, typeof(MeshRenderer));
             SceneManager.objects.Remove(model);
             model.GetComponent<MeshRenderer>().material = new Material();
+            model.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", new Texture2D());
             return model as T;
         }
     }

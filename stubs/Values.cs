@@ -109,7 +109,6 @@ namespace UnityEngine
     public static class Time
     {
         public const float deltaTime = 0.02f;
-        public const float smoothDeltaTime = 0.02f;
     }
 
     public enum KeyCode

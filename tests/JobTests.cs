@@ -60,7 +60,7 @@ public class JobTests
         Assert.Equal(0.5f, Preferences.musicVolume);
         Assert.Equal(new[] { this.data }, Preferences.paths);
         Assert.Equal(new[] { KeyCode.W }, Preferences.forward);
-        Assert.Equal(255f, Preferences.titleColour.g);
+        Assert.Equal(1f, Preferences.titleColour.g);
     }
 
     [Fact]
@@ -198,6 +198,7 @@ public class JobTests
         Mesh mesh = Find<MeshFilter>("Grid").mesh;
         Assert.Equal(6 * 72 * 3, mesh.triangles.Length);
         Assert.All(mesh.triangles, t => Assert.InRange(t, 0, mesh.vertices.Length - 1));
+        Assert.All(mesh.vertices.Where(v => v.y == -0.05f), v => Assert.Contains(new Vector3(v.x, 0.05f, v.z), mesh.vertices));
     }
 
     [Fact]
@@ -210,7 +211,10 @@ public class JobTests
         grid.Save();
         Host.Start(new List<string>());
         Run("click btnRebootVTT", "wait 1");
-        Assert.Equal((6 * 72 + 2 * 22) * 3, Find<MeshFilter>("Grid").mesh.triangles.Length);
+        Mesh mesh = Find<MeshFilter>("Grid").mesh;
+        Assert.Equal((6 * 72 + 2 * 24) * 3, mesh.triangles.Length);
+        Vector3[] centres = Host.Find("Grid").transform.Cast<Transform>().Select(t => t.localPosition).ToArray();
+        Assert.All(mesh.vertices.Where(v => v.y == 1f), v => Assert.Contains(centres, c => Mathf.Abs(new Vector3(v.x - c.x, 0f, v.z - c.z).magnitude - 0.05f) < 0.001f));
 
         grid.heightmap[3 * 6] = 0f;
         grid.heightmap[0] = -1f;
@@ -231,6 +235,7 @@ public class JobTests
         Assert.Equal("Mover(Clone)", model.parent.name);
         Assert.Equal((new Vector3(0.04f, 0.04f, 0.04f), new Vector3(0f, 0.108f, 0f)), (model.localScale, model.position));
         Assert.Equal("hero", model.GetComponent<Renderer>().material.name);
+        Assert.NotNull(model.GetComponent<Renderer>().material.GetTexture("_BaseMap"));
         Assert.Single(SceneManager.GetActiveScene().GetRootGameObjects(), o => o.name == "Mover(Clone)");
     }
 
@@ -253,7 +258,7 @@ public class JobTests
         Host.Start(new List<string>());
         Transform player = Host.Find("Player").transform;
         Run("mouse 90 0", "key W 5");
-        Assert.InRange(player.position.x, 0.29f, 0.31f);
+        Assert.InRange(player.position.x, 0.89f, 0.91f);
         Assert.InRange(player.position.z, -0.01f, 0.01f);
         Vector3 before = player.position;
         Input.Press(KeyCode.W);
