@@ -31,7 +31,7 @@ public class Player : MonoBehaviour
     private void Update()
     {
         // GetKeyDown fires once per press, so holding the key does not flip the pause every frame.
-        if(this.playerPreferences.back.Any(i => Input.GetKeyDown(i)))
+        if(this.playerPreferences.back.Any(key => Input.GetKeyDown(key)))
         {
             if (this.playerMovement.paused)
             {

@@ -19,58 +19,58 @@ public class PlayerMovement : MonoBehaviour
         {
             // Clamping to length 1 keeps diagonal input from being faster: (1, 0, 1) has length
             // 1.41 and becomes length 1.
-            Vector3 vector = Vector3.ClampMagnitude(new Vector3(this.GetCustomAxis("H"), 0f, this.GetCustomAxis("V")), 1f);
+            Vector3 movement = Vector3.ClampMagnitude(new Vector3(this.GetCustomAxis("H"), 0f, this.GetCustomAxis("V")), 1f);
             // Translate moves in the object's local space, so forward follows the way the player
             // faces. At speed 15 an axis value of 1 over a 0.02 s step moves 0.3 units.
-            this.gameObject.transform.Translate(vector * Time.deltaTime * this.playerSpeed);
+            this.gameObject.transform.Translate(movement * Time.deltaTime * this.playerSpeed);
         }
     }
 
-    private float GetCustomAxis(string i)
+    private float GetCustomAxis(string axis)
     {
-        float num = 0f;
+        float direction = 0f;
         // Any name other than "H" or "V" gives 0.
-        switch (i)
+        switch (axis)
         {
             case "H":
                 // Each action can hold several keys, and any one of them counts. Holding both
                 // opposite directions cancels to 0.
-                if (this.player.playerPreferences.left.Any(f => Input.GetKey(f)))
+                if (this.player.playerPreferences.left.Any(key => Input.GetKey(key)))
                 {
-                    num -= 1f;
+                    direction -= 1f;
                 }
-                if (this.player.playerPreferences.right.Any(j => Input.GetKey(j)))
+                if (this.player.playerPreferences.right.Any(key => Input.GetKey(key)))
                 {
-                    num += 1f;
+                    direction += 1f;
                 }
-                if (Mathf.Abs(num) > 0.001f)
+                if (Mathf.Abs(direction) > 0.001f)
                 {
                     // Each step moves the axis 10 × delta time toward ±1. For example, 0.02 s
                     // steps give 0.2, 0.4 and so on, reaching ±1 on the fifth step.
-                    return this.horizontal = Mathf.MoveTowards(this.horizontal, num, 10f * Time.deltaTime);
+                    return this.horizontal = Mathf.MoveTowards(this.horizontal, direction, 10f * Time.deltaTime);
                 }
 
                 return this.horizontal = 0f;
 
             case "V":
 
-                if (this.player.playerPreferences.backward.Any(p => Input.GetKey(p)))
+                if (this.player.playerPreferences.backward.Any(key => Input.GetKey(key)))
                 {
-                    num -= 1f;
+                    direction -= 1f;
                 }
-                if (this.player.playerPreferences.forward.Any(s => Input.GetKey(s)))
+                if (this.player.playerPreferences.forward.Any(key => Input.GetKey(key)))
                 {
-                    num += 1f;
+                    direction += 1f;
                 }
-                if (Mathf.Abs(num) > 0.001f)
+                if (Mathf.Abs(direction) > 0.001f)
                 {
-                    return this.vertical = Mathf.MoveTowards(this.vertical, num, 10f * Time.deltaTime);
+                    return this.vertical = Mathf.MoveTowards(this.vertical, direction, 10f * Time.deltaTime);
                 }
 
                 return this.vertical = 0f;
 
             default:
-                return num;
+                return direction;
         }
     }
 }
