@@ -104,8 +104,6 @@ public class BootVTTUI : MonoBehaviour
 
     public void LoadRecentGrid(UnityEngine.UI.Button button)
     {
-        Grid2D grid =  new Grid2D();
-
         // The button's name is used directly as the grid path.
         LoadGrid(button.name);
     }
