@@ -66,15 +66,15 @@ public class HexMesh : MonoBehaviour {
             }
             // Joins each ring to the next with a quad, including the wrap from corner 5 back to
             // corner 0.
-            for (int it = 0; it < 5; it++)
+            for (int ring = 0; ring < 5; ring++)
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    AddTriangle(vertices[i, it], vertices[i, it + 1], vertices[i + 1, it + 1]);
-                    AddTriangle(vertices[i, it], vertices[i + 1, it + 1], vertices[i + 1, it]);
+                    AddTriangle(vertices[i, ring], vertices[i, ring + 1], vertices[i + 1, ring + 1]);
+                    AddTriangle(vertices[i, ring], vertices[i + 1, ring + 1], vertices[i + 1, ring]);
                 }
-                AddTriangle(vertices[5, it], vertices[5, it + 1], vertices[0, it + 1]);
-                AddTriangle(vertices[5, it], vertices[0, it + 1], vertices[0, it]);
+                AddTriangle(vertices[5, ring], vertices[5, ring + 1], vertices[0, ring + 1]);
+                AddTriangle(vertices[5, ring], vertices[0, ring + 1], vertices[0, ring]);
             }
             // Closes the profile by joining ring 5 back to ring 0.
             for (int i = 0; i < 5; i++)
